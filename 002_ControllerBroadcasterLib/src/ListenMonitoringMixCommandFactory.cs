@@ -1,3 +1,4 @@
+using System;
 using Common.Configurator;
 using Common.Internal;
 using Contract.BroadcasterLib;
@@ -34,11 +35,31 @@ namespace Controller.BroadcasterLib
             return new GetActiveListenMonitoringMixCommand(_logger, parameter as Device) as IConfiguratorCommand<TFeature, TResult>;
         }
 
+        /// <summary>
+        /// POST is not supported for this feature. Calling it always throws
+        /// NotImplementedException.
+        /// </summary>
+        public IConfiguratorCommand<TFeature, TResult> PostCommand<TFeature, TResult, TParam>(TParam parameter)
+            where TFeature : IFeature
+        {
+            throw new NotImplementedException();
+        }
+
         public IConfiguratorCommand<TFeature, TResult> PutCommand<TFeature, TResult, TParam>(TParam parameter)
             where TFeature : IFeature
         {
             // A parameter that is not a ListenMonitoringMix reaches the command as null.
             return new PutActiveListenMonitoringMixCommand(_logger, parameter as ListenMonitoringMix) as IConfiguratorCommand<TFeature, TResult>;
+        }
+
+        /// <summary>
+        /// DELETE is not supported for this feature. Calling it always throws
+        /// NotImplementedException.
+        /// </summary>
+        public IConfiguratorCommand<TFeature, TResult> DeleteCommand<TFeature, TResult, TParam>(TParam parameter)
+            where TFeature : IFeature
+        {
+            throw new NotImplementedException();
         }
     }
 }
