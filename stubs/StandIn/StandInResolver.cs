@@ -2,6 +2,7 @@
 // keeps in memory, in place of the hardware.
 
 using Common.Configurator;
+using Common.ProfilePresetLib;
 using Contract.Common;
 
 namespace StandIn
@@ -10,7 +11,8 @@ namespace StandIn
     /// The resolver that the stand-in configurators hand to commands for the feature TFeature. It
     /// returns false for a device or preset that the stand-in does not hold.
     /// </summary>
-    public class StandInResolver<TFeature> : IFeatureResolver<TFeature> where TFeature : IFeature
+    public class StandInResolver<TFeature> : IFeatureResolver<TFeature>, IProfilePresetResolver
+        where TFeature : IFeature
     {
         private readonly StandInDevices _devices;
 
@@ -52,9 +54,8 @@ namespace StandIn
             {
                 return false;
             }
-            var preset = new ProfilePreset { Device = device, Id = _devices.NextPresetId() };
+            var preset = AddPreset(state, device);
             preset.Name = "Preset " + preset.Id;
-            state.Presets.Add(preset);
             feature = (TFeature)(IFeature)preset;
             return true;
         }
@@ -67,6 +68,68 @@ namespace StandIn
             var preset = FindPreset(feature as ProfilePreset);
             var state = Find(preset?.Device);
             return state != null && state.Active[typeof(ProfilePreset)] != preset && state.Presets.Remove(preset);
+        }
+
+        public bool Count(Device device, out int count)
+        {
+            var state = Find(device);
+            count = state == null ? 0 : state.Presets.Count;
+            return state != null;
+        }
+
+        public bool GetAt(int index, ref ProfilePreset profilePreset)
+        {
+            var presets = Find(profilePreset.Device)?.Presets;
+            if (presets == null || index < 0 || index >= presets.Count)
+            {
+                return false;
+            }
+            profilePreset = presets[index];
+            return true;
+        }
+
+        public bool Rename(ProfilePreset profilePreset)
+        {
+            var stored = FindPreset(profilePreset);
+            if (stored == null)
+            {
+                return false;
+            }
+            stored.Name = profilePreset.Name;
+            return true;
+        }
+
+        /// <summary>
+        /// The copy has a new Id, and the name and shortcut of the original.
+        /// </summary>
+        public bool Duplicate(ref ProfilePreset profilePreset)
+        {
+            var stored = FindPreset(profilePreset);
+            if (stored == null)
+            {
+                return false;
+            }
+            profilePreset = AddPreset(Find(stored.Device), stored.Device);
+            profilePreset.Name = stored.Name;
+            profilePreset.Shortcut = stored.Shortcut;
+            return true;
+        }
+
+        /// <summary>
+        /// The shortcut is kept on each preset of the device.
+        /// </summary>
+        public bool SetShortcut(Device device, string shortcut)
+        {
+            var state = Find(device);
+            state?.Presets.ForEach(preset => preset.Shortcut = shortcut);
+            return state != null;
+        }
+
+        private ProfilePreset AddPreset(DeviceState state, Device device)
+        {
+            var preset = new ProfilePreset { Device = device, Id = _devices.NextPresetId() };
+            state.Presets.Add(preset);
+            return preset;
         }
 
         private DeviceState Find(Device device)

@@ -12,5 +12,6 @@ namespace Contract.Common
         public Device Device { get; set; }
         public uint Id { get; set; }
         public string Name { get; set; }
+        public string Shortcut { get; set; }
     }
 }
