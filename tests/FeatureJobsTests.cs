@@ -1,16 +1,13 @@
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Newtonsoft.Json.Linq;
 using Xunit;
-using static Tests.ServiceClient;
 
 namespace Tests
 {
     public class FeatureJobsTests
     {
-        private readonly HttpClient _client = Create();
+        private readonly HttpClient _client = ServiceClient.Create();
 
         [Theory]
         [InlineData("profilepreset")]
@@ -21,7 +18,7 @@ namespace Tests
         [InlineData("listenmonitoringmix")]
         public async Task GetAllAnswersForEveryDevice(string controller)
         {
-            var features = JArray.Parse(await _client.GetStringAsync(controller + "/getall"));
+            var features = await _client.Ok("GET", controller + "/getall");
 
             Assert.Equal(new long[] { 1, 2 }, features.Select(feature => (long)feature["Device"]["Handle"]));
         }
@@ -35,18 +32,15 @@ namespace Tests
         {
             var body = "{\"Device\":{\"Handle\":2},\"" + property + "\":" + value + "}";
 
-            var put = await _client.PutAsync(controller + "/putbyfeature", Json(body));
-            var feature = JObject.Parse(await _client.GetStringAsync(controller + "/getbydevicehandle?handle=2"));
-
-            Assert.Equal("true", await put.Content.ReadAsStringAsync());
-            Assert.Equal(value, (string)feature[property]);
-            Assert.Equal(0, (int)JObject.Parse(await _client.GetStringAsync(controller + "/getbydevicehandle?handle=1"))[property]);
+            Assert.True((bool)await _client.Ok("PUT", controller + "/putbyfeature", body));
+            Assert.Equal(value, (string)(await _client.Ok("GET", controller + "/getbydevicehandle?handle=2"))[property]);
+            Assert.Equal(0, (int)(await _client.Ok("GET", controller + "/getbydevicehandle?handle=1"))[property]);
         }
 
         [Fact]
         public async Task InputChannelGetByDeviceHandleListsTheDeviceChannels()
         {
-            var channel = JObject.Parse(await _client.GetStringAsync("inputchannel/getbydevicehandle?handle=1"));
+            var channel = await _client.Ok("GET", "inputchannel/getbydevicehandle?handle=1");
 
             Assert.Equal(new[] { "Microphone", "System" }, channel["InputChannelItems"].Select(item => (string)item["Name"]));
         }
@@ -54,63 +48,51 @@ namespace Tests
         [Fact]
         public async Task InputChannelPutByFeatureIsRefusedByItsFactory()
         {
-            var put = await _client.PutAsync("inputchannel/putbyfeature", Json("{\"Device\":{\"Handle\":1}}"));
-
-            Assert.Equal(HttpStatusCode.InternalServerError, put.StatusCode);
+            await _client.Fails("PUT", "inputchannel/putbyfeature", "{\"Device\":{\"Handle\":1}}");
         }
 
         [Fact]
         public async Task AddedPresetCanBeMadeActiveAndDeletedOnceNoLongerActive()
         {
-            var added = JObject.Parse(await (await _client.PostAsync("profilepreset/addbydevice", Json("{\"Handle\":1}"))).Content.ReadAsStringAsync());
+            var added = await _client.Ok("POST", "profilepreset/addbydevice", "{\"Handle\":1}");
             var preset = "{\"Device\":{\"Handle\":1},\"Id\":" + added["Id"] + "}";
 
-            await _client.PutAsync("profilepreset/putbyfeature", Json(preset));
-            var active = JObject.Parse(await _client.GetStringAsync("profilepreset/getbydevicehandle?handle=1"));
-            await _client.PutAsync("profilepreset/putbyfeature", Json("{\"Device\":{\"Handle\":1},\"Id\":1}"));
-            var delete = await _client.PostAsync("profilepreset/deletebyfeature", Json(preset));
-            var deleteAgain = await _client.PostAsync("profilepreset/deletebyfeature", Json(preset));
+            await _client.Ok("PUT", "profilepreset/putbyfeature", preset);
+            var active = await _client.Ok("GET", "profilepreset/getbydevicehandle?handle=1");
+            await _client.Ok("PUT", "profilepreset/putbyfeature", "{\"Device\":{\"Handle\":1},\"Id\":1}");
 
             Assert.Equal(1, (long)added["Device"]["Handle"]);
             Assert.Equal((string)added["Name"], (string)active["Name"]);
-            Assert.Equal("true", await delete.Content.ReadAsStringAsync());
-            Assert.Equal(HttpStatusCode.InternalServerError, deleteAgain.StatusCode);
+            Assert.True((bool)await _client.Ok("POST", "profilepreset/deletebyfeature", preset));
+            await _client.Fails("POST", "profilepreset/deletebyfeature", preset);
         }
 
         [Fact]
         public async Task UnknownHandleGetsTheDeviceMessage()
         {
-            var get = await _client.GetAsync("devicesettings/getbydevicehandle?handle=9");
-
-            Assert.Equal(HttpStatusCode.InternalServerError, get.StatusCode);
-            Assert.Equal("\"Device instance is null.\"", await get.Content.ReadAsStringAsync());
+            Assert.Equal("\"Device instance is null.\"", await _client.Fails("GET", "devicesettings/getbydevicehandle?handle=9"));
         }
 
         [Fact]
         public async Task MissingBodyGetsTheDeviceMessage()
         {
-            var put = await _client.PutAsync("listenmonitoringmix/putbyfeature", new StringContent(""));
-
-            Assert.Equal(HttpStatusCode.InternalServerError, put.StatusCode);
-            Assert.Equal("\"Device instance is null.\"", await put.Content.ReadAsStringAsync());
+            Assert.Equal("\"Device instance is null.\"", await _client.Fails("PUT", "listenmonitoringmix/putbyfeature"));
         }
 
         [Fact]
         public async Task PresetOfAnotherDeviceGetsTheCommandError()
         {
-            var put = await _client.PutAsync("profilepreset/putbyfeature", Json("{\"Device\":{\"Handle\":1},\"Id\":2}"));
+            var error = await _client.Fails("PUT", "profilepreset/putbyfeature", "{\"Device\":{\"Handle\":1},\"Id\":2}");
 
-            Assert.Equal(HttpStatusCode.InternalServerError, put.StatusCode);
-            Assert.Equal("\"PutActiveProfilePresetCommand failed for device 1.\"", await put.Content.ReadAsStringAsync());
+            Assert.Equal("\"PutActiveProfilePresetCommand failed for device 1.\"", error);
         }
 
         [Fact]
         public async Task DeviceThatNoConfiguratorHoldsGetsTheManagerError()
         {
-            var add = await _client.PostAsync("profilepreset/addbydevice", Json("{\"Handle\":9}"));
+            var error = await _client.Fails("POST", "profilepreset/addbydevice", "{\"Handle\":9}");
 
-            Assert.Equal(HttpStatusCode.InternalServerError, add.StatusCode);
-            Assert.Equal("\"No configurator can execute AddNewProfilePresetCommand.\"", await add.Content.ReadAsStringAsync());
+            Assert.Equal("\"No configurator can execute AddNewProfilePresetCommand.\"", error);
         }
     }
 }

@@ -1,44 +1,34 @@
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Newtonsoft.Json.Linq;
 using Xunit;
-using static Tests.ServiceClient;
 
 namespace Tests
 {
     public class ProfilePresetJobsTests
     {
-        private readonly HttpClient _client = Create();
-
-        private async Task<JToken> Send(HttpMethod method, string uri, string body = null)
-        {
-            var response = await _client.SendAsync(new HttpRequestMessage(method, uri) { Content = body == null ? null : Json(body) });
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return JToken.Parse(await response.Content.ReadAsStringAsync());
-        }
+        private readonly HttpClient _client = ServiceClient.Create();
 
         private async Task<string[]> PresetNames(long handle)
         {
-            var presets = await Send(HttpMethod.Get, "profilepreset/getpresetsbydevicehandle?handle=" + handle);
+            var presets = await _client.Ok("GET", "profilepreset/getpresetsbydevicehandle?handle=" + handle);
             return presets.Select(preset => (string)preset["Name"]).ToArray();
         }
 
         [Fact]
         public async Task GetCountByDeviceHandleCountsTheDevicePresets()
         {
-            await Send(HttpMethod.Post, "profilepreset/addbydevice", "{\"Handle\":1}");
-            await Send(HttpMethod.Post, "profilepreset/addbydevice", "{\"Handle\":1}");
+            await _client.Ok("POST", "profilepreset/addbydevice", "{\"Handle\":1}");
+            await _client.Ok("POST", "profilepreset/addbydevice", "{\"Handle\":1}");
 
-            Assert.Equal(3, (int)await Send(HttpMethod.Get, "profilepreset/getcountbydevicehandle?handle=1"));
-            Assert.Equal(1, (int)await Send(HttpMethod.Get, "profilepreset/getcountbydevicehandle?handle=2"));
+            Assert.Equal(3, (int)await _client.Ok("GET", "profilepreset/getcountbydevicehandle?handle=1"));
+            Assert.Equal(1, (int)await _client.Ok("GET", "profilepreset/getcountbydevicehandle?handle=2"));
         }
 
         [Fact]
         public async Task GetPresetsByDeviceHandleListsTheDevicePresets()
         {
-            await Send(HttpMethod.Post, "profilepreset/addbydevice", "{\"Handle\":2}");
+            await _client.Ok("POST", "profilepreset/addbydevice", "{\"Handle\":2}");
 
             Assert.Equal(new[] { "Default", "Preset 3" }, await PresetNames(2));
             Assert.Equal(new[] { "Default" }, await PresetNames(1));
@@ -47,7 +37,7 @@ namespace Tests
         [Fact]
         public async Task RenameByFeatureIsSeenInTheNextList()
         {
-            var renamed = await Send(HttpMethod.Post, "profilepreset/renamebyfeature", "{\"Device\":{\"Handle\":2},\"Id\":2,\"Name\":\"Podcast\"}");
+            var renamed = await _client.Ok("POST", "profilepreset/renamebyfeature", "{\"Device\":{\"Handle\":2},\"Id\":2,\"Name\":\"Podcast\"}");
 
             Assert.True((bool)renamed);
             Assert.Equal(new[] { "Podcast" }, await PresetNames(2));
@@ -56,7 +46,7 @@ namespace Tests
         [Fact]
         public async Task DuplicateFeatureReturnsTheCopyOnItsDevice()
         {
-            var copy = await Send(HttpMethod.Post, "profilepreset/duplicatefeature", "{\"Device\":{\"Handle\":1},\"Id\":1}");
+            var copy = await _client.Ok("POST", "profilepreset/duplicatefeature", "{\"Device\":{\"Handle\":1},\"Id\":1}");
 
             Assert.Equal(3, (int)copy["Id"]);
             Assert.Equal(1, (long)copy["Device"]["Handle"]);
@@ -66,34 +56,20 @@ namespace Tests
         [Fact]
         public async Task SetShortcutIsSeenOnTheDevicePresets()
         {
-            var set = await Send(HttpMethod.Post, "profilepreset/setshortcut?handle=2&shortcut=Ctrl%2BF1", "");
-
-            Assert.True((bool)set);
-            Assert.Equal("Ctrl+F1", (string)(await Send(HttpMethod.Get, "profilepreset/getbydevicehandle?handle=2"))["Shortcut"]);
-            Assert.Null((string)(await Send(HttpMethod.Get, "profilepreset/getbydevicehandle?handle=1"))["Shortcut"]);
+            Assert.True((bool)await _client.Ok("POST", "profilepreset/setshortcut?handle=2&shortcut=Ctrl%2BF1"));
+            Assert.Equal("Ctrl+F1", (string)(await _client.Ok("GET", "profilepreset/getbydevicehandle?handle=2"))["Shortcut"]);
+            Assert.Null((string)(await _client.Ok("GET", "profilepreset/getbydevicehandle?handle=1"))["Shortcut"]);
         }
 
         [Theory]
         [InlineData("GET", "profilepreset/getcountbydevicehandle?handle=9")]
         [InlineData("GET", "profilepreset/getpresetsbydevicehandle?handle=9")]
         [InlineData("POST", "profilepreset/setshortcut?handle=9&shortcut=F1")]
-        public async Task UnknownHandleGetsTheDeviceMessage(string method, string uri)
+        [InlineData("POST", "profilepreset/renamebyfeature")]
+        [InlineData("POST", "profilepreset/duplicatefeature")]
+        public async Task UnknownHandleOrMissingBodyGetsTheDeviceMessage(string method, string uri)
         {
-            var response = await _client.SendAsync(new HttpRequestMessage(new HttpMethod(method), uri) { Content = Json("") });
-
-            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-            Assert.Contains("Device instance is null.", await response.Content.ReadAsStringAsync());
-        }
-
-        [Theory]
-        [InlineData("renamebyfeature")]
-        [InlineData("duplicatefeature")]
-        public async Task PresetWithoutBodyGetsTheDeviceMessage(string action)
-        {
-            var response = await _client.PostAsync("profilepreset/" + action, Json(""));
-
-            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-            Assert.Contains("Device instance is null.", await response.Content.ReadAsStringAsync());
+            Assert.Contains("Device instance is null.", await _client.Fails(method, uri));
         }
 
         [Theory]
@@ -101,10 +77,9 @@ namespace Tests
         [InlineData("duplicatefeature", "Duplicate failed")]
         public async Task PresetTheDeviceDoesNotHoldGetsTheCommandError(string action, string error)
         {
-            var response = await _client.PostAsync("profilepreset/" + action, Json("{\"Device\":{\"Handle\":1},\"Id\":2,\"Name\":\"X\"}"));
+            var response = await _client.Fails("POST", "profilepreset/" + action, "{\"Device\":{\"Handle\":1},\"Id\":2,\"Name\":\"X\"}");
 
-            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-            Assert.StartsWith("\"" + error, await response.Content.ReadAsStringAsync());
+            Assert.StartsWith("\"" + error, response);
             Assert.Equal(new[] { "Default" }, await PresetNames(2));
         }
     }

@@ -57,8 +57,8 @@ namespace Controller.BroadcasterLib
             IConfiguratorCommand<DeviceSettings, bool> command = null;
             try
             {
-                // An unknown handle skips the whole block and leaves command null; the Error check
-                // after the block then dereferences it.
+                // An unknown handle throws below, so the Error check after the block only runs
+                // once a command was built.
                 if (device != null)
                 {
                     // _factory is typed as the interface, and the device specific setters exist
@@ -82,6 +82,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
             catch (NullReferenceException ex)
@@ -138,6 +142,10 @@ namespace Controller.BroadcasterLib
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
+                }
             }
             catch (NullReferenceException ex)
             {
@@ -191,6 +199,10 @@ namespace Controller.BroadcasterLib
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
+                }
             }
             catch (NullReferenceException ex)
             {
@@ -243,6 +255,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
             catch (NullReferenceException ex)
@@ -298,6 +314,10 @@ namespace Controller.BroadcasterLib
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
+                }
             }
             catch (NullReferenceException ex)
             {
@@ -351,6 +371,10 @@ namespace Controller.BroadcasterLib
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
+                }
             }
             catch (NullReferenceException ex)
             {
@@ -403,6 +427,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new NullReferenceException("DeviceSettingsCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
             catch (NullReferenceException ex)

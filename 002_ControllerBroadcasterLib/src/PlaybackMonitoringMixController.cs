@@ -80,6 +80,10 @@ namespace Controller.BroadcasterLib
                         throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
+                }
             }
             catch (System.NullReferenceException ex)
             {
@@ -132,6 +136,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
                 }
             }
             catch (System.NullReferenceException ex)
@@ -188,6 +196,10 @@ namespace Controller.BroadcasterLib
                         throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
+                }
             }
             catch (System.NullReferenceException ex)
             {
@@ -242,6 +254,10 @@ namespace Controller.BroadcasterLib
                         throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
+                }
             }
             catch (System.NullReferenceException ex)
             {
@@ -294,6 +310,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
                 }
             }
             catch (System.NullReferenceException ex)

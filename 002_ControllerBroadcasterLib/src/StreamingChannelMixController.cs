@@ -79,6 +79,10 @@ namespace Controller.BroadcasterLib
                         throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
+                }
             }
             catch (System.NullReferenceException ex)
             {
@@ -131,6 +135,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
                 }
             }
             catch (System.NullReferenceException ex)
@@ -186,6 +194,10 @@ namespace Controller.BroadcasterLib
                         throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
+                }
             }
             catch (System.NullReferenceException ex)
             {
@@ -239,6 +251,10 @@ namespace Controller.BroadcasterLib
                         throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
+                }
             }
             catch (System.NullReferenceException ex)
             {
@@ -291,6 +307,10 @@ namespace Controller.BroadcasterLib
                     {
                         throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
+                }
+                else
+                {
+                    throw new System.NullReferenceException("Device instance is null.");
                 }
             }
             catch (System.NullReferenceException ex)

@@ -11,7 +11,7 @@ namespace StandIn
     /// The resolver that the stand-in configurators hand to commands for the feature TFeature. It
     /// returns false for a device or preset that the stand-in does not hold.
     /// </summary>
-    public class StandInResolver<TFeature> : IFeatureResolver<TFeature>, IProfilePresetResolver
+    public partial class StandInResolver<TFeature> : IFeatureResolver<TFeature>, IProfilePresetResolver
         where TFeature : IFeature
     {
         private readonly StandInDevices _devices;

@@ -8,10 +8,10 @@ using Contract.Common;
 namespace Controller.BroadcasterLib.Command
 {
     /// <summary>
-    /// Reports only whether the playback mix device read succeeded; the filled mix stays in the
-    /// private field and is not exposed.
+    /// Performs the same playback mix device read as GetPlaybackDevicesCommand and returns the
+    /// filled mix as Result.
     /// </summary>
-    public class GetPlaybackMixLevelMeterDevicesCommand : IConfiguratorCommand<PlaybackMonitoringMix, bool>
+    public class GetPlaybackMixLevelMeterDevicesCommand : IConfiguratorCommand<PlaybackMonitoringMix, PlaybackMonitoringMix>
     {
         private readonly ITextLogger _logger;
         private readonly Device _device;
@@ -26,7 +26,7 @@ namespace Controller.BroadcasterLib.Command
 
         public string Error { get; set; }
 
-        public bool Result { get; set; }
+        public PlaybackMonitoringMix Result { get; set; } = new PlaybackMonitoringMix();
 
         public bool CanExecute(BaseConfigurator configurator)
         {
@@ -55,14 +55,13 @@ namespace Controller.BroadcasterLib.Command
             {
                 var manager = resolver as IBroadcasterManager;
                 // Only an IBroadcasterManager resolver can run this; the mix is passed by ref and
-                // any update to it stays internal.
+                // updated in place.
                 if (manager != null && manager.GetPlaybackMonitoringMixDevices(ref _playbackMonitoringMix))
                 {
-                    Result = true;
+                    Result = _playbackMonitoringMix;
                     return;
                 }
-                // Result stays false on failure, so a false Result together with Error marks the
-                // failure.
+                // Result keeps its default empty mix on failure, so callers should check Error.
                 Error = $"Get playback device mix level meter failed for {_playbackMonitoringMix}.";
             }
             else
