@@ -8,6 +8,9 @@ using Newtonsoft.Json.Linq;
 using Service;
 using Xunit;
 
+// Mono's type loader has crashed the test host when the test classes ran at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
