@@ -112,6 +112,9 @@ namespace Tests
         [InlineData("POST", "playbackmonitoringmix/getplaybackdevices", "PlaybackDevices")]
         [InlineData("GET", "streamingchannelmix/getlevelmeter", "StreamingDevices")]
         [InlineData("GET", "streamingchannelmix/getstreamingdevices", "StreamingDevices")]
+        [InlineData("POST", "playbackmonitoringmix/getlevelmeter", "PlaybackDevices")]
+        [InlineData("POST", "streamingchannelmix/getlevelmeter", "StreamingDevices")]
+        [InlineData("POST", "streamingchannelmix/getstreamingdevices", "StreamingDevices")]
         public async Task MixDevicesAnswerWithTheMixAndTheSystemDevices(string method, string uri, string devices)
         {
             var controller = uri.Split('/')[0];
@@ -125,9 +128,26 @@ namespace Tests
 
         [Theory]
         [InlineData("POST", "devicesettings/setmicvolume?handle=9&value=1", "")]
+        [InlineData("POST", "devicesettings/setheadphonevolume?handle=9&value=1", "")]
+        [InlineData("POST", "devicesettings/setmicstate?handle=9&state=true", "")]
+        [InlineData("POST", "devicesettings/setheadphonestate?handle=9&state=true", "")]
+        [InlineData("POST", "devicesettings/setsamplingrate?handle=9&samplingRate=Rate44100", "")]
+        [InlineData("POST", "devicesettings/sethighpassfilter?handle=9&flag=true", "")]
+        [InlineData("POST", "devicesettings/setlimiter?handle=9&flag=true", "")]
         [InlineData("POST", "playbackmonitoringmix/setlevel?handle=9&value=1", "")]
+        [InlineData("POST", "playbackmonitoringmix/setstate?handle=9&state=true", "")]
+        [InlineData("POST", "playbackmonitoringmix/setplaybackdevice?handle=9&playbackDevice=Speakers", "")]
+        [InlineData("POST", "streamingchannelmix/setlevel?handle=9&value=1", "")]
+        [InlineData("POST", "streamingchannelmix/setstate?handle=9&state=true", "")]
         [InlineData("POST", "streamingchannelmix/setstreamingdevice?handle=9&streamingDevice=Speakers", "")]
         [InlineData("GET", "playbackmonitoringmix/getlevelmeter", "{\"Level\":1}")]
+        [InlineData("POST", "playbackmonitoringmix/getplaybackdevices", "{\"Level\":1}")]
+        [InlineData("GET", "streamingchannelmix/getlevelmeter", "{\"Level\":1}")]
+        [InlineData("GET", "streamingchannelmix/getstreamingdevices", "{\"Level\":1}")]
+        [InlineData("GET", "playbackmonitoringmix/getlevelmeter", "")]
+        [InlineData("POST", "playbackmonitoringmix/getplaybackdevices", "")]
+        [InlineData("GET", "streamingchannelmix/getlevelmeter", "")]
+        [InlineData("GET", "streamingchannelmix/getstreamingdevices", "")]
         [InlineData("POST", "inputchannel/setlink?handle=9", "{\"Name\":\"System\",\"Id\":2}")]
         public async Task UnknownDeviceGetsTheDeviceMessage(string method, string uri, string body)
         {

@@ -53,9 +53,9 @@ namespace Controller.BroadcasterLib
         [HttpPost]
         public IHttpActionResult PostGetHardwarePlaybackDevices([FromBody] PlaybackChannels item)
         {
-            // The device comes from the request body rather than a handle lookup, so a body
-            // without a Device fails the null check below with a 500.
-            var device = item.Device;
+            // The device comes from the request body rather than a handle lookup, so a missing body
+            // or one without a Device fails the null check below with a 500.
+            var device = item?.Device;
             IConfiguratorCommand<InputChannel, PlaybackChannels> command = null;
 
             _logger.Info("Received gethardwareplaybackdevices command from client.");

@@ -164,12 +164,12 @@ namespace Controller.BroadcasterLib
             }
         }
         [ActionName("getlevelmeter")]
-        [HttpGet]
+        [HttpGet, HttpPost]
         public IHttpActionResult PostGetPlaybackMixLevelMeterDevices([FromBody] PlaybackMonitoringMix item)
         {
             // The device is read from the body item instead of looked up by handle, so the request
             // body has to carry it.
-            var device = item.Device;
+            var device = item?.Device;
             IConfiguratorCommand<PlaybackMonitoringMix, PlaybackMonitoringMix> command = null;
             try
             {
@@ -228,7 +228,7 @@ namespace Controller.BroadcasterLib
         public IHttpActionResult PostGetPlaybackDevices([FromBody] PlaybackMonitoringMix item)
         {
             // Like getlevelmeter, the device comes from the posted item rather than from a handle.
-            var device = item.Device;
+            var device = item?.Device;
             IConfiguratorCommand<PlaybackMonitoringMix, PlaybackMonitoringMix> command = null;
             try
             {

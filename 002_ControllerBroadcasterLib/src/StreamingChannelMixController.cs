@@ -163,12 +163,12 @@ namespace Controller.BroadcasterLib
             }
         }
         [ActionName("getlevelmeter")]
-        [HttpGet]
+        [HttpGet, HttpPost]
         public IHttpActionResult PostGetStreamingMixLevelMeter([FromBody] StreamingChannelMix item)
         {
             // The device is read from the body item instead of looked up by handle, so the body
             // has to carry it.
-            var device = item.Device;
+            var device = item?.Device;
             IConfiguratorCommand<StreamingChannelMix, StreamingChannelMix> command = null;
             try
             {
@@ -221,11 +221,11 @@ namespace Controller.BroadcasterLib
             }
         }
         [ActionName("getstreamingdevices")]
-        [HttpGet]
+        [HttpGet, HttpPost]
         public IHttpActionResult PostGetStreamingDevices([FromBody] StreamingChannelMix item)
         {
             // As with getlevelmeter, the device comes from the request body.
-            var device = item.Device;
+            var device = item?.Device;
             IConfiguratorCommand<StreamingChannelMix, StreamingChannelMix> command = null;
             try
             {
