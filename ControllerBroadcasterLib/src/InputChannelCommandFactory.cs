@@ -55,74 +55,70 @@ namespace Controller.BroadcasterLib
             throw new NotImplementedException();
         }
 
-        /// <summary>
-        /// In these methods the second type argument is named TParam but is used as the command's
-        /// result type, the same role TResult plays in the other methods.
-        /// </summary>
-        public IConfiguratorCommand<TFeature, TParam> GetHardwareAndVirtualChannelsCommand<TFeature, TParam>(Device device, PlaybackChannels parameter) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> GetHardwareAndVirtualChannelsCommand<TFeature, TResult>(Device device, PlaybackChannels parameter) where TFeature : IFeature
         {
-            return new GetHardwareAndVirtualChannelsCommand(_logger, device, parameter) as IConfiguratorCommand<TFeature, TParam>;
+            return new GetHardwareAndVirtualChannelsCommand(_logger, device, parameter) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>
         /// The result is null when the "as" cast does not match the command's feature and result
         /// types, so callers must check for null.
         /// </summary>
-        public IConfiguratorCommand<TFeature, TParam> AddInputChannelItemCommand<TFeature, TParam>(Device device, InputChannelItem parameter) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> AddInputChannelItemCommand<TFeature, TResult>(Device device, InputChannelItem parameter) where TFeature : IFeature
         {
-            return new AddInputChannelItemCommand(_logger, device, parameter) as IConfiguratorCommand<TFeature, TParam>;
+            return new AddInputChannelItemCommand(_logger, device, parameter) as IConfiguratorCommand<TFeature, TResult>;
         }
 
-        public IConfiguratorCommand<TFeature, TParam> DeleteInputChannelCommand<TFeature, TParam>(Device device, InputChannelItem parameter) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> DeleteInputChannelCommand<TFeature, TResult>(Device device, InputChannelItem parameter) where TFeature : IFeature
         {
-            return new DeleteInputChannelCommand(_logger, device, parameter) as IConfiguratorCommand<TFeature, TParam>;
+            return new DeleteInputChannelCommand(_logger, device, parameter) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>
         /// The channel setters identify a channel by its name together with a numeric id, and both
         /// are passed to the command unchanged.
         /// </summary>
-        public IConfiguratorCommand<TFeature, TParam> SetStreamingVolumeCommand<TFeature, TParam>(Device device, string channelName, uint id, uint value) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetStreamingVolumeCommand<TFeature, TResult>(Device device, string channelName, uint id, uint value) where TFeature : IFeature
         {
-            return new SetStreamingVolumeCommand(_logger, device, channelName, id, value) as IConfiguratorCommand<TFeature, TParam>;
+            return new SetStreamingVolumeCommand(_logger, device, channelName, id, value) as IConfiguratorCommand<TFeature, TResult>;
         }
 
-        public IConfiguratorCommand<TFeature, TParam> SetPlaybackVolumeCommand<TFeature, TParam>(Device device, string channelName, uint id, uint value) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetPlaybackVolumeCommand<TFeature, TResult>(Device device, string channelName, uint id, uint value) where TFeature : IFeature
         {
-            return new SetPlaybackVolumeCommand(_logger, device, channelName, id, value) as IConfiguratorCommand<TFeature, TParam>;
+            return new SetPlaybackVolumeCommand(_logger, device, channelName, id, value) as IConfiguratorCommand<TFeature, TResult>;
         }
 
-        public IConfiguratorCommand<TFeature, TParam> SetStreamingStateCommand<TFeature, TParam>(Device device, string channelName, uint id, bool state) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetStreamingStateCommand<TFeature, TResult>(Device device, string channelName, uint id, bool state) where TFeature : IFeature
         {
-            return new SetStreamingStateCommand(_logger, device, channelName, id, state) as IConfiguratorCommand<TFeature, TParam>;
+            return new SetStreamingStateCommand(_logger, device, channelName, id, state) as IConfiguratorCommand<TFeature, TResult>;
         }
 
-        public IConfiguratorCommand<TFeature, TParam> SetPlaybackStateCommand<TFeature, TParam>(Device device, string channelName, uint id, bool state) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetPlaybackStateCommand<TFeature, TResult>(Device device, string channelName, uint id, bool state) where TFeature : IFeature
         {
-            return new SetPlaybackStateCommand(_logger, device, channelName, id, state) as IConfiguratorCommand<TFeature, TParam>;
+            return new SetPlaybackStateCommand(_logger, device, channelName, id, state) as IConfiguratorCommand<TFeature, TResult>;
         }
 
-        public IConfiguratorCommand<TFeature, TParam> SetLinkCommand<TFeature, TParam>(Device device, string channelName, uint id, bool flag) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetLinkCommand<TFeature, TResult>(Device device, string channelName, uint id, bool flag) where TFeature : IFeature
         {
-            return new SetLinkCommand(_logger, device, channelName, id, flag) as IConfiguratorCommand<TFeature, TParam>;
+            return new SetLinkCommand(_logger, device, channelName, id, flag) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>
         /// routedDevice is a device name given as a string and is passed through without being
         /// checked here.
         /// </summary>
-        public IConfiguratorCommand<TFeature, TParam> SetRoutedDeviceCommand<TFeature, TParam>(Device device, string channelName, uint id, string routedDevice) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetRoutedDeviceCommand<TFeature, TResult>(Device device, string channelName, uint id, string routedDevice) where TFeature : IFeature
         {
-            return new SetRoutedDeviceCommand(_logger, device, channelName, id, routedDevice) as IConfiguratorCommand<TFeature, TParam>;
+            return new SetRoutedDeviceCommand(_logger, device, channelName, id, routedDevice) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>
         /// This builds GetWindowsPlaybackRecordDevicesCommand, whose name differs from this
         /// method's name.
         /// </summary>
-        public IConfiguratorCommand<TFeature, TResult> GetWindowsPlaybackDevicesCommand<TFeature, TResult>(Device device, PlaybackChannels playbacChannels) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> GetWindowsPlaybackDevicesCommand<TFeature, TResult>(Device device, PlaybackChannels playbackChannels) where TFeature : IFeature
         {
-            return new GetWindowsPlaybackRecordDevicesCommand(_logger, device, playbacChannels) as IConfiguratorCommand<TFeature, TResult>;
+            return new GetWindowsPlaybackRecordDevicesCommand(_logger, device, playbackChannels) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>
