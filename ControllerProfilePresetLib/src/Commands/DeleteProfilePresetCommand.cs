@@ -11,8 +11,8 @@ namespace Controller.ProfilePresetLib.Commands
     /// </summary>
     public class DeleteProfilePresetCommand : BaseAdvancedFeatureDeleteByFeatureCommand<ProfilePreset, bool>
     {
-        public DeleteProfilePresetCommand(ITextLogger logger, ProfilePreset ProfilePreset)
-            : base(logger, ProfilePreset)
+        public DeleteProfilePresetCommand(ITextLogger logger, ProfilePreset profilePreset)
+            : base(logger, profilePreset)
         {
         }
     }

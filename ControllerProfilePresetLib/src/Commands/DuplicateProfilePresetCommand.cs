@@ -13,20 +13,20 @@ namespace Controller.ProfilePresetLib.Commands
     public class DuplicateProfilePresetCommand : IConfiguratorCommand<ProfilePreset, ProfilePreset>
     {
         private readonly ITextLogger _logger;
-        private ProfilePreset _Preset;
+        private ProfilePreset _preset;
 
         public string Error { get; set; }
         public ProfilePreset Result { get; private set; }
 
-        public DuplicateProfilePresetCommand(ITextLogger logger, ProfilePreset ProfilePreset)
+        public DuplicateProfilePresetCommand(ITextLogger logger, ProfilePreset profilePreset)
         {
             _logger = logger;
-            _Preset = ProfilePreset;
+            _preset = profilePreset;
         }
 
         /// <summary>
         /// Only a configurator that has the preset feature and owns the preset's device may run
-        /// this command. A null preset throws here, because _Preset.Device is read inside the
+        /// this command. A null preset throws here, because _preset.Device is read inside the
         /// lambda.
         /// </summary>
         public bool CanExecute(BaseConfigurator configurator)
@@ -35,7 +35,7 @@ namespace Controller.ProfilePresetLib.Commands
             {
                 if (configurator.HasFeature(ProfilePreset._id))
                 {
-                    return configurator.SpecificDevice.Any(device => device.Equals(_Preset.Device));
+                    return configurator.SpecificDevice.Any(device => device.Equals(_preset.Device));
                 }
             }
             else
@@ -47,21 +47,21 @@ namespace Controller.ProfilePresetLib.Commands
 
         public void Execute(IFeatureResolver<ProfilePreset> resolver)
         {
-            if (resolver != null && _Preset != null)
+            if (resolver != null && _preset != null)
             {
                 var res = resolver as IProfilePresetResolver;
 
                 // When the resolver is of another type, or Duplicate returns false, the error path
                 // is taken. Result stays null in that case.
-                if (res != null && res.Duplicate(ref _Preset))
+                if (res != null && res.Duplicate(ref _preset))
                 {
-                    // After the call, _Preset holds whatever Duplicate wrote back through the ref
+                    // After the call, _preset holds whatever Duplicate wrote back through the ref
                     // argument.
-                    Result = _Preset;
+                    Result = _preset;
                 }
                 else
                 {
-                    Error = String.Format("Duplicate failed for {0}.", _Preset);
+                    Error = String.Format("Duplicate failed for {0}.", _preset);
                 }
             }
             else

@@ -14,7 +14,7 @@ namespace Controller.ProfilePresetLib.Commands
     {
         private readonly ITextLogger _logger;
         private readonly Device _device;
-        private int _PresetCount;
+        private int _presetCount;
 
         public string Error { get; set; }
         /// <summary>
@@ -25,7 +25,7 @@ namespace Controller.ProfilePresetLib.Commands
         {
             get
             {
-                return _PresetCount;
+                return _presetCount;
             }
         }
 
@@ -60,8 +60,8 @@ namespace Controller.ProfilePresetLib.Commands
             if (resolver != null)
             {
                 var res = resolver as IProfilePresetResolver;
-                // Count writes its result straight into _PresetCount through the out argument.
-                if (res == null || !res.Count(_device, out _PresetCount))
+                // Count writes its result straight into _presetCount through the out argument.
+                if (res == null || !res.Count(_device, out _presetCount))
                 {
                     Error = String.Format("GetCount failed for {0}.", _device);
                 }

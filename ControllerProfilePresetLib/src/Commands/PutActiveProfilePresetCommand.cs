@@ -11,8 +11,8 @@ namespace Controller.ProfilePresetLib.Commands
     /// </summary>
     public class PutActiveProfilePresetCommand : BaseAdvancedFeaturePutByFeatureCommand<ProfilePreset, bool>
     {
-        public PutActiveProfilePresetCommand(ITextLogger logger, ProfilePreset ProfilePreset)
-            : base(logger, ProfilePreset)
+        public PutActiveProfilePresetCommand(ITextLogger logger, ProfilePreset profilePreset)
+            : base(logger, profilePreset)
         {
         }
     }

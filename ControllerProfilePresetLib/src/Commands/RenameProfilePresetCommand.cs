@@ -13,15 +13,15 @@ namespace Controller.ProfilePresetLib.Commands
     public class RenameProfilePresetCommand : IConfiguratorCommand<ProfilePreset, bool>
     {
         private readonly ITextLogger _logger;
-        private readonly ProfilePreset _Preset;
+        private readonly ProfilePreset _preset;
 
         public string Error { get; set; }
         public bool Result { get; private set; }
 
-        public RenameProfilePresetCommand(ITextLogger logger, ProfilePreset ProfilePreset)
+        public RenameProfilePresetCommand(ITextLogger logger, ProfilePreset profilePreset)
         {
             _logger = logger;
-            _Preset = ProfilePreset;
+            _preset = profilePreset;
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Controller.ProfilePresetLib.Commands
             {
                 if (configurator.HasFeature(ProfilePreset._id))
                 {
-                    return configurator.SpecificDevice.Any(device => device.Equals(_Preset.Device));
+                    return configurator.SpecificDevice.Any(device => device.Equals(_preset.Device));
                 }
             }
             else
@@ -50,13 +50,13 @@ namespace Controller.ProfilePresetLib.Commands
             {
                 var res = resolver as IProfilePresetResolver;
                 // A resolver of another type is reported the same way as a failed rename.
-                if (res != null && res.Rename(_Preset))
+                if (res != null && res.Rename(_preset))
                 {
                     Result = true;
                 }
                 else
                 {
-                    Error = String.Format("Rename failed for {0}.", _Preset);
+                    Error = String.Format("Rename failed for {0}.", _preset);
                 }
             }
             else
