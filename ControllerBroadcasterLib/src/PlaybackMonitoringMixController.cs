@@ -3,7 +3,6 @@ using System.Web.Http;
 using Common.Configurator;
 using Common.Internal;
 using Contract.BroadcasterLib;
-using Contract.Common;
 using Controller.BaseController;
 
 namespace Controller.BroadcasterLib
@@ -41,7 +40,7 @@ namespace Controller.BroadcasterLib
         {
             // The body is handed over as IFeature. The base helper picks the Put command and
             // expects a bool result.
-            return DoPutByFeature<PlaybackMonitoringMix, bool>(item as IFeature);
+            return DoPutByFeature<PlaybackMonitoringMix, bool>(item);
         }
         [ActionName("setlevel")]
         [HttpPost]

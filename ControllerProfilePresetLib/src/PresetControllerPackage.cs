@@ -1,5 +1,4 @@
 using Common.Configurator;
-using Controller.ProfilePresetLib;
 using SimpleInjector;
 using SimpleInjector.Packaging;
 

@@ -32,8 +32,7 @@ namespace Controller.ProfilePresetLib
         public IConfiguratorCommand<TFeature, TResult> GetCommand<TFeature, TResult, TParam>(TParam parameter)
             where TFeature : IFeature
         {
-            return new GetActiveProfilePresetCommand(_logger, parameter as Device) as IConfiguratorCommand<TFeature, TResult>
-                ;
+            return new GetActiveProfilePresetCommand(_logger, parameter as Device) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>

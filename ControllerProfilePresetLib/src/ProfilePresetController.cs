@@ -171,8 +171,7 @@ namespace Controller.ProfilePresetLib
         [ActionName("deletebyfeature")]
         public IHttpActionResult PostDeletePreset([FromBody] ProfilePreset item)
         {
-            var itemToReturn = DeleteByFeature<ProfilePreset, bool>(item);
-            return itemToReturn;
+            return DeleteByFeature<ProfilePreset, bool>(item);
         }
 
         [ActionName("renamebyfeature")]
