@@ -2,6 +2,7 @@ using Common.Configurator;
 using Common.Internal;
 
 using Contract.Common;
+using Contract.BroadcasterLib;
 
 using Controller.BroadcasterLib.Command;
 using Controller.BroadcasterLib.Commands;
@@ -54,7 +55,7 @@ namespace Controller.BroadcasterLib
         {
             // This casts to the broadcaster DeviceSettings contract; any other parameter type
             // reaches the command as null.
-            return new PutActiveDeviceSettingsCommand(_logger, (parameter as Contract.BroadcasterLib.DeviceSettings)) as IConfiguratorCommand<TFeature, TResult>;
+            return new PutActiveDeviceSettingsCommand(_logger, (parameter as DeviceSettings)) as IConfiguratorCommand<TFeature, TResult>;
         }
 
         /// <summary>
@@ -89,7 +90,7 @@ namespace Controller.BroadcasterLib
             return new SetHeadphoneStateCommand(_logger, device, state) as IConfiguratorCommand<TFeature, TResult>;
         }
 
-        public IConfiguratorCommand<TFeature, TResult> SetSamplingRateCommand<TFeature, TResult>(Device device, Contract.BroadcasterLib.SamplingRateEnum samplingRate) where TFeature : IFeature
+        public IConfiguratorCommand<TFeature, TResult> SetSamplingRateCommand<TFeature, TResult>(Device device, SamplingRateEnum samplingRate) where TFeature : IFeature
         {
             return new SetSamplingRateCommand(_logger, device, samplingRate) as IConfiguratorCommand<TFeature, TResult>;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Web.Http;
 
 using Contract.Common;
@@ -24,7 +25,7 @@ namespace Controller.BroadcasterLib
         [ActionName("getall")]
         public IHttpActionResult GetAll()
         {
-            return DoGetAll<DeviceSettings, System.Collections.Generic.List<DeviceSettings>>();
+            return DoGetAll<DeviceSettings, List<DeviceSettings>>();
         }
         
         [ActionName("getbydevicehandle")]

@@ -3,6 +3,7 @@ using Common.Configurator;
 using Common.Internal;
 using Contract.BroadcasterLib;
 using Contract.Common;
+using Controller.BroadcasterLib.Command;
 using Controller.BroadcasterLib.Commands;
 
 namespace Controller.BroadcasterLib
@@ -68,11 +69,11 @@ namespace Controller.BroadcasterLib
         /// </summary>
         public IConfiguratorCommand<TFeature, TResult> SetPlaybackMixLevelCommand<TFeature, TResult>(Device device, uint value) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.SetPlaybackMixLevelCommand(_logger, device, value) as IConfiguratorCommand<TFeature, TResult>;
+            return new SetPlaybackMixLevelCommand(_logger, device, value) as IConfiguratorCommand<TFeature, TResult>;
         }
         public IConfiguratorCommand<TFeature, TResult> SetPlaybackMixStateCommand<TFeature, TResult>(Device device, bool state) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.SetPlaybackMixStateCommand(_logger, device, state) as IConfiguratorCommand<TFeature, TResult>;
+            return new SetPlaybackMixStateCommand(_logger, device, state) as IConfiguratorCommand<TFeature, TResult>;
         }
         /// <summary>
         /// Receives both the device and the whole mix item. The controller takes the device out of
@@ -80,18 +81,18 @@ namespace Controller.BroadcasterLib
         /// </summary>
         public IConfiguratorCommand<TFeature, TResult> GetPlaybackMixLevelMeterDevicesCommand<TFeature, TResult>(Device device, PlaybackMonitoringMix playbackMonitoringMix) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.GetPlaybackMixLevelMeterDevicesCommand(_logger, device, playbackMonitoringMix) as IConfiguratorCommand<TFeature, TResult>;
+            return new GetPlaybackMixLevelMeterDevicesCommand(_logger, device, playbackMonitoringMix) as IConfiguratorCommand<TFeature, TResult>;
         }
         public IConfiguratorCommand<TFeature, TResult> GetPlaybackDevicesCommand<TFeature, TResult>(Device device, PlaybackMonitoringMix playbackMonitoringMix) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.GetPlaybackDevicesCommand(_logger, device, playbackMonitoringMix) as IConfiguratorCommand<TFeature, TResult>;
+            return new GetPlaybackDevicesCommand(_logger, device, playbackMonitoringMix) as IConfiguratorCommand<TFeature, TResult>;
         }
         /// <summary>
         /// The playback device is passed as a plain string, and this method applies no check to it.
         /// </summary>
         public IConfiguratorCommand<TFeature, TResult> SetPlaybackDeviceCommand<TFeature, TResult>(Device device, string playbackDevice) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.SetPlaybackDeviceCommand(_logger, device, playbackDevice) as IConfiguratorCommand<TFeature, TResult>;
+            return new SetPlaybackDeviceCommand(_logger, device, playbackDevice) as IConfiguratorCommand<TFeature, TResult>;
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Web.Http;
 using Common.Configurator;
@@ -25,7 +27,7 @@ namespace Controller.BroadcasterLib
         [ActionName("getall")]
         public IHttpActionResult GetAll()
         {
-            return DoGetAll<PlaybackMonitoringMix, System.Collections.Generic.List<PlaybackMonitoringMix>>();
+            return DoGetAll<PlaybackMonitoringMix, List<PlaybackMonitoringMix>>();
         }
         [ActionName("getbydevicehandle")]
         public IHttpActionResult Get(long handle)
@@ -71,25 +73,25 @@ namespace Controller.BroadcasterLib
                         {
                             // Thrown on purpose so the NullReferenceException handler below
                             // returns this message in the 500 body.
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
+                        throw new NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -128,25 +130,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
+                        throw new NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -187,25 +189,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
+                        throw new NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -245,25 +247,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
+                        throw new NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -302,25 +304,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
+                        throw new NullReferenceException("playbackMonitoringMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();

@@ -3,6 +3,7 @@ using Common.Configurator;
 using Common.Internal;
 using Contract.BroadcasterLib;
 using Contract.Common;
+using Controller.BroadcasterLib.Command;
 using Controller.BroadcasterLib.Commands;
 
 namespace Controller.BroadcasterLib
@@ -67,11 +68,11 @@ namespace Controller.BroadcasterLib
         /// </summary>
         public IConfiguratorCommand<TFeature, TResult> SetStreamingMixLevelCommand<TFeature, TResult>(Device device, uint value) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.SetStreamingMixLevelCommand(_logger, device, value) as IConfiguratorCommand<TFeature, TResult>;
+            return new SetStreamingMixLevelCommand(_logger, device, value) as IConfiguratorCommand<TFeature, TResult>;
         }
         public IConfiguratorCommand<TFeature, TResult> SetStreamingMixStateCommand<TFeature, TResult>(Device device, bool state) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.SetStreamingMixStateCommand(_logger, device, state) as IConfiguratorCommand<TFeature, TResult>;
+            return new SetStreamingMixStateCommand(_logger, device, state) as IConfiguratorCommand<TFeature, TResult>;
         }
         /// <summary>
         /// Receives both the device and the item. The controller takes the device out of that same
@@ -79,11 +80,11 @@ namespace Controller.BroadcasterLib
         /// </summary>
         public IConfiguratorCommand<TFeature, TResult> GetStreamingMixLevelMeterCommand<TFeature, TResult>(Device device, StreamingChannelMix item) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.GetStreamingMixLevelMeterCommand(_logger, device, item) as IConfiguratorCommand<TFeature, TResult>;
+            return new GetStreamingMixLevelMeterCommand(_logger, device, item) as IConfiguratorCommand<TFeature, TResult>;
         }
         public IConfiguratorCommand<TFeature, TResult> GetStreamingDevicesCommand<TFeature, TResult>(Device device, StreamingChannelMix item) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.GetStreamingDevicesCommand(_logger, device, item) as IConfiguratorCommand<TFeature, TResult>;
+            return new GetStreamingDevicesCommand(_logger, device, item) as IConfiguratorCommand<TFeature, TResult>;
         }
         /// <summary>
         /// The streaming device name is passed as a plain string, and this method applies no check
@@ -91,7 +92,7 @@ namespace Controller.BroadcasterLib
         /// </summary>
         public IConfiguratorCommand<TFeature, TResult> SetStreamingDeviceCommand<TFeature, TResult>(Device device, string streamingDevice) where TFeature : IFeature
         {
-            return new Controller.BroadcasterLib.Command.SetStreamingDeviceCommand(_logger, device, streamingDevice) as IConfiguratorCommand<TFeature, TResult>;
+            return new SetStreamingDeviceCommand(_logger, device, streamingDevice) as IConfiguratorCommand<TFeature, TResult>;
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Web.Http;
 using Common.Configurator;
@@ -25,7 +27,7 @@ namespace Controller.BroadcasterLib
         [ActionName("getall")]
         public IHttpActionResult GetAll()
         {
-            return DoGetAll<StreamingChannelMix, System.Collections.Generic.List<StreamingChannelMix>>();
+            return DoGetAll<StreamingChannelMix, List<StreamingChannelMix>>();
         }
         [ActionName("getbydevicehandle")]
         public IHttpActionResult Get(long handle)
@@ -70,25 +72,25 @@ namespace Controller.BroadcasterLib
                         {
                             // Thrown on purpose so the NullReferenceException handler returns this
                             // message in the 500 body.
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
+                        throw new NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -127,25 +129,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
+                        throw new NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -185,25 +187,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
+                        throw new NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -242,25 +244,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
+                        throw new NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
@@ -299,25 +301,25 @@ namespace Controller.BroadcasterLib
                         }
                         else
                         {
-                            throw new System.NullReferenceException("Failed to create IConfiguratorCommand interface.");
+                            throw new NullReferenceException("Failed to create IConfiguratorCommand interface.");
                         }
                     }
                     else
                     {
-                        throw new System.NullReferenceException("streamingChannelMixCommandFactory instance is null.");
+                        throw new NullReferenceException("streamingChannelMixCommandFactory instance is null.");
                     }
                 }
                 else
                 {
-                    throw new System.NullReferenceException("Device instance is null.");
+                    throw new NullReferenceException("Device instance is null.");
                 }
             }
-            catch (System.NullReferenceException ex)
+            catch (NullReferenceException ex)
             {
                 _logger.Error(ex.Message);
                 return Content(HttpStatusCode.InternalServerError, ex.Message);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 _logger.Error(ex.Message);
                 return InternalServerError();
