@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class FeatureJobsTests
+    public class FeatureTests
     {
         private readonly HttpClient _client = ServiceClient.Create();
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class ProfilePresetJobsTests
+    public class ProfilePresetTests
     {
         private readonly HttpClient _client = ServiceClient.Create();
 

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class BroadcasterJobsTests
+    public class BroadcasterTests
     {
         private readonly HttpClient _client = ServiceClient.Create();
 
